@@ -137,7 +137,7 @@ public class GVAnalyticsManager : MonoBehaviour{
 			return "exit-btn-click";
 		case GVAnalyticsEvent.HelpBtn:
 			// Sent strings are stored event names; changing one splits the reports for that event.
-			return "help-ban-click";
+			return "help-btn-click";
 		//Rate us Events
 		case GVAnalyticsEvent.RateUsInGame:
 			return "rateus-in-game";

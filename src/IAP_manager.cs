@@ -38,6 +38,6 @@ public class IAP_manager : MonoBehaviour
 
     public static bool adsFreeF()
     {
-            return true;
+            return PlayerPrefs.HasKey(ADS_FREE);
     }
 }

@@ -161,7 +161,7 @@ public class checkpoints_game : MonoBehaviour {
     public void lookThat(Transform trans)
     {
 
-        Arrow.transform.GetChild(0).GetComponent<lookAtScript>().target = trans;
+        Arrow.transform.GetChild(0).GetComponent<lookAtTargetZ>().target = trans;
 
     }
 

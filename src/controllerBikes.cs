@@ -15,7 +15,7 @@ public class controllerBikes : MonoBehaviour
     public Transform[] activeBikes;
 
     public Transform Player;
-    public lookAtScript lookScr;
+    public lookAtTargetZ lookScr;
 
     public Transform parentWayps;
 
@@ -49,6 +49,7 @@ public class controllerBikes : MonoBehaviour
 
 
         setLevel();
+        startB = true;
     }
 
     /// <summary>
@@ -109,7 +110,7 @@ public class controllerBikes : MonoBehaviour
 
     void Update()
     {
-        // startB is never set here, so this tracking stays off unless something else turns it on.
+        // startB is set once Start has set the bikes up.
         if (startB)
         {
 

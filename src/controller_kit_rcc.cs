@@ -119,7 +119,7 @@ public class controller_kit_rcc : MonoBehaviour {
 
     void setVehicleCamera(GameObject g)
     {
-        vehicleCamera.GetComponent<VehicleCamera>().target = g.transform;
+        vehicleCamera.GetComponent<SmoothFollow>().target = g.transform;
 
         if (g.GetComponent<RCC_CameraConfig>())
         { }

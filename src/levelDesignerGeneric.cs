@@ -108,11 +108,12 @@ public class levelDesignerGeneric : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Counts without refreshing the UI or checking the goal. The caller updates the display.
+    /// Counts and shows the count, without checking the goal.
     /// </summary>
     public void increaseCoins2()
     {
         currentCoins ++;
+        setPC2(currentCoins);
     }
     public void increaseDiamonds2()
     {

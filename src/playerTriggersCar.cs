@@ -106,7 +106,7 @@ public class playerTriggersCar : MonoBehaviour {
         if (other.tag == "trigger")
         {
             cantDamage = true;
-
+            temp = other.gameObject;
         }
     }
 

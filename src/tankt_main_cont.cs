@@ -61,9 +61,10 @@ public class tankt_main_cont : MonoBehaviour
         {
             timeController.instance.startTimerLevel(50);
         }
+        StartCoroutine(speedInc());
     }
     /// <summary>
-    /// Raises both speeds by 1 every 5 s until paused. Nothing shown starts this coroutine.
+    /// Raises both speeds by 1 every 5 s until paused. Start starts this coroutine.
     /// </summary>
     IEnumerator speedInc()
     {

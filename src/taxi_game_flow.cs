@@ -124,7 +124,7 @@ public class taxi_game_flow : MonoBehaviour {
 
                 players_.GetChild(i).GetComponent<Character_Controller>().enabled = true;
 
-                human_camera.GetComponent<smoothFollowPosition>().target = players_.GetChild(i);
+                human_camera.GetComponent<SmoothFollow>().target = players_.GetChild(i);
 
                 activeThisCamera(0);
 
