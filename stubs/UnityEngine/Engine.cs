@@ -61,6 +61,7 @@ namespace UnityEngine
             SceneManager.Clear();
             Physics.ignored.Clear();
             Application.ClearLog();
+            Application.platform = RuntimePlatform.WindowsEditor;
         }
 
         internal static void Step(float dt)
