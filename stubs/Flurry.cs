@@ -35,11 +35,9 @@ namespace Analytics
 
     public sealed class Flurry : MonoSingleton<Flurry>, IAnalytics
     {
-        LogLevel logLevel = LogLevel.All;
-
+        // Every event is written to the log whatever the level.
         public void SetLogLevel(LogLevel level)
         {
-            logLevel = level;
         }
 
         public void StartSession(string iOSApiKey, string androidApiKey)

@@ -26,7 +26,8 @@ namespace Heyzap
         public string Position = "bottom";
     }
 
-    public class HZBannerAd
+    // What each ad kind shares: its own listener, set last, that the ad's states are reported to.
+    public class HZAd<T>
     {
         public delegate void AdDisplayListener(string adState, string adTag);
 
@@ -37,10 +38,21 @@ namespace Heyzap
             listener = displayListener;
         }
 
+        protected static void Report(params string[] states)
+        {
+            foreach (string state in states)
+            {
+                if (listener != null) listener(state, "default");
+            }
+        }
+    }
+
+    public class HZBannerAd : HZAd<HZBannerAd>
+    {
         public static void ShowWithOptions(HZBannerShowOptions showOptions)
         {
             Debug.Log("Heyzap: showing a banner at the " + showOptions.Position);
-            if (listener != null) listener("loaded", "default");
+            Report("loaded");
         }
 
         public static void Hide()
@@ -49,36 +61,17 @@ namespace Heyzap
         }
     }
 
-    public class HZInterstitialAd
+    public class HZInterstitialAd : HZAd<HZInterstitialAd>
     {
-        public delegate void AdDisplayListener(string adState, string adTag);
-
-        static AdDisplayListener listener;
-
-        public static void SetDisplayListener(AdDisplayListener displayListener)
-        {
-            listener = displayListener;
-        }
-
         public static void Show()
         {
             Debug.Log("Heyzap: showing an interstitial");
-            if (listener != null) listener("show", "default");
-            if (listener != null) listener("hide", "default");
+            Report("show", "hide");
         }
     }
 
-    public class HZIncentivizedAd
+    public class HZIncentivizedAd : HZAd<HZIncentivizedAd>
     {
-        public delegate void AdDisplayListener(string adState, string adTag);
-
-        static AdDisplayListener listener;
-
-        public static void SetDisplayListener(AdDisplayListener displayListener)
-        {
-            listener = displayListener;
-        }
-
         public static bool IsAvailable()
         {
             return HeyzapAds.started;
@@ -87,9 +80,7 @@ namespace Heyzap
         public static void Show()
         {
             Debug.Log("Heyzap: showing a rewarded video");
-            if (listener != null) listener("show", "default");
-            if (listener != null) listener("incentivized_result_complete", "default");
-            if (listener != null) listener("hide", "default");
+            Report("show", "incentivized_result_complete", "hide");
         }
     }
 }

@@ -5,7 +5,7 @@ namespace UnityEngine.AI
     {
         public float speed = 3.5f;
         Vector3 target;
-        public bool hasPath { get; private set; }
+        bool hasPath;
         public Vector3 destination { get { return target; } set { SetDestination(value); } }
         public bool SetDestination(Vector3 target) { this.target = target; hasPath = true; return true; }
         internal void Move(float dt)

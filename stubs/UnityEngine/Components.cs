@@ -72,8 +72,6 @@ namespace UnityEngine
             }
             set { sharedMaterials = (Material[])value.Clone(); copied = true; }
         }
-        public Material material { get { return materials.FirstOrDefault(); } set { materials = new[] { value }; } }
-        public Material sharedMaterial { get { return sharedMaterials.FirstOrDefault(); } set { sharedMaterials = new[] { value }; } }
         internal override void Cloned() { copied = false; }
     }
     public class MeshRenderer : Renderer { }
@@ -108,12 +106,9 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1f;
-        public bool loop;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
         public void PlayOneShot(AudioClip clip) { isPlaying = true; }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { isPlaying = true; }
         public void Stop() { isPlaying = false; }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
         {
@@ -134,7 +129,6 @@ namespace UnityEngine
     {
         Dictionary<string, float> floats = new Dictionary<string, float>();
         Dictionary<AvatarIKGoal, Vector3> ikPositions = new Dictionary<AvatarIKGoal, Vector3>();
-        Dictionary<AvatarIKGoal, Quaternion> ikRotations = new Dictionary<AvatarIKGoal, Quaternion>();
         Dictionary<AvatarIKGoal, float> ikWeights = new Dictionary<AvatarIKGoal, float>();
         string playedState;
         Vector3 lookAtPosition;
@@ -148,8 +142,7 @@ namespace UnityEngine
         public void SetLookAtPosition(Vector3 position) { lookAtPosition = position; }
         public void SetIKPosition(AvatarIKGoal goal, Vector3 position) { ikPositions[goal] = position; }
         public Vector3 GetIKPosition(AvatarIKGoal goal) { Vector3 v; return ikPositions.TryGetValue(goal, out v) ? v : Vector3.zero; }
-        public void SetIKRotation(AvatarIKGoal goal, Quaternion rotation) { ikRotations[goal] = rotation; }
-        public Quaternion GetIKRotation(AvatarIKGoal goal) { Quaternion q; return ikRotations.TryGetValue(goal, out q) ? q : Quaternion.identity; }
+        public void SetIKRotation(AvatarIKGoal goal, Quaternion rotation) { }
         public void SetIKPositionWeight(AvatarIKGoal goal, float value) { ikWeights[goal] = value; }
         public float GetIKPositionWeight(AvatarIKGoal goal) { float v; return ikWeights.TryGetValue(goal, out v) ? v : 0f; }
         public void SetIKRotationWeight(AvatarIKGoal goal, float value) { }
@@ -162,7 +155,6 @@ namespace UnityEngine
         {
             floats = new Dictionary<string, float>(floats);
             ikPositions = new Dictionary<AvatarIKGoal, Vector3>(ikPositions);
-            ikRotations = new Dictionary<AvatarIKGoal, Quaternion>(ikRotations);
             ikWeights = new Dictionary<AvatarIKGoal, float>(ikWeights);
         }
     }

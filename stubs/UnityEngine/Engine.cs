@@ -68,7 +68,6 @@ namespace UnityEngine
         {
             FlushDestroys();
             frameCount++;
-            Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
             time += Time.deltaTime;
 
@@ -77,7 +76,7 @@ namespace UnityEngine
                 if (!b.awoken || b.started || !Object.Alive(b) || !b.isActiveAndEnabled) continue;
                 b.started = true;
                 object r = Invoke(b, "Start", new object[0]);
-                if (r is IEnumerator) StartCoroutine(b, (IEnumerator)r, "Start");
+                if (r is IEnumerator) StartCoroutine(b, (IEnumerator)r);
             }
             Send("FixedUpdate");
             foreach (Rigidbody rb in Live<Rigidbody>())
@@ -188,14 +187,14 @@ namespace UnityEngine
             Debug.Write(e.GetType().Name + ": " + e.Message, e.StackTrace ?? "", LogType.Exception);
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine, string name)
+        internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine)
         {
             if (!Object.Alive(b) || !b.go.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + b.name + "' is inactive!");
                 return null;
             }
-            Coroutine co = new Coroutine { owner = b, methodName = name };
+            Coroutine co = new Coroutine { owner = b };
             co.stack.Push(routine);
             coroutines.Add(co);
             Advance(co);
@@ -298,20 +297,14 @@ namespace UnityEngine
         }
 
         // Copies a hierarchy with its components' fields; references inside the copy point at the copies.
-        internal static Object Clone(Object original, Transform parent, bool worldStays, Vector3? pos, Quaternion? rot)
+        internal static Object Clone(Object original, Transform parent, Vector3? pos, Quaternion? rot)
         {
-            GameObject src = original as GameObject ?? (original is Component ? ((Component)original).go : null);
-            if (src == null)
-            {
-                Object copy = original.ShallowCopy();
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
+            GameObject src = original as GameObject ?? ((Component)original).go;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             GameObject root = CloneTree(src, map);
             root.name = src.name + "(Clone)";
             foreach (Component c in map.Values.OfType<Component>()) if (!(c is Transform)) Relink(c, map);
-            if (parent != null) root.transform.SetParent(parent, worldStays);
+            if (parent != null) root.transform.SetParent(parent, false);
             if (pos.HasValue) root.transform.position = pos.Value;
             if (rot.HasValue) root.transform.rotation = rot.Value;
             if (src.activeSelf) root.SetActive(true);

@@ -10,10 +10,7 @@ namespace UnityEngine
     {
         public static float timeScale = 1f;
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
-        public static float fixedDeltaTime { get { return deltaTime; } }
         public static float time { get { return (float)Engine.time; } }
-        public static int frameCount { get { return Engine.frameCount; } }
     }
 
     public enum KeyCode { None = 0, Escape = 27, I = 105, U = 117 }
@@ -58,9 +55,6 @@ namespace UnityEngine
         }
         static string Text(object m) { return m == null ? "Null" : m.ToString(); }
         public static void Log(object message) { Write(Text(message), "", LogType.Log); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Write(Text(message), "", LogType.Warning); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Write(Text(message), "", LogType.Error); }
         public static void LogError(object message, Object context) { LogError(message); }
         // Lines drawn for the scene view; nothing shows them here.
@@ -94,9 +88,7 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue) { object v; return prefs.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
         public static void SetFloat(string key, float value) { prefs[key] = value; }
         public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-        public static void DeleteKey(string key) { prefs.Remove(key); }
         public static void DeleteAll() { prefs.Clear(); }
-        public static void Save() { }
     }
 
     public struct LayerMask
@@ -110,7 +102,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Vector3 point { get; internal set; }
         public float distance { get; internal set; }
     }
 
@@ -144,7 +135,7 @@ namespace UnityEngine
                 float along = Mathf.Clamp(Vector3.Dot(p - origin, dir), 0, maxDistance);
                 if (Vector3.Distance(origin + dir * along, p) > radius + 1e-4f || along >= best) continue;
                 best = along;
-                hitInfo = new RaycastHit { collider = c, point = origin + dir * along, distance = along };
+                hitInfo = new RaycastHit { collider = c, distance = along };
             }
             return hitInfo.collider != null;
         }

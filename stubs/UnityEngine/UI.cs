@@ -1,33 +1,20 @@
 // Stand-in for the Unity engine: the UI components the scripts set (Text, Image, Button) and
 // RectTransformUtility.
-using UnityEngine.Events;
-
 namespace UnityEngine.UI
 {
-    public class Graphic : MonoBehaviour
-    {
-        public Color color = Color.white;
-    }
-
-    public class Text : Graphic
+    public class Text : MonoBehaviour
     {
         public string text = "";
     }
 
-    public class Image : Graphic
+    public class Image : MonoBehaviour
     {
         float fill = 1f;
-        public Sprite sprite;
         public Sprite overrideSprite;
         public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
     }
 
-    public class Button : MonoBehaviour
-    {
-        public class ButtonClickedEvent : UnityEvent { }
-        public bool interactable = true;
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
-    }
+    public class Button : MonoBehaviour { }
 }
 
 namespace UnityEngine
