@@ -136,7 +136,6 @@ public class GVAnalyticsManager : MonoBehaviour{
 		case GVAnalyticsEvent.ExitBtn:
 			return "exit-btn-click";
 		case GVAnalyticsEvent.HelpBtn:
-			// Sent strings are stored event names; changing one splits the reports for that event.
 			return "help-btn-click";
 		//Rate us Events
 		case GVAnalyticsEvent.RateUsInGame:

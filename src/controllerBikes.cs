@@ -53,8 +53,8 @@ public class controllerBikes : MonoBehaviour
     }
 
     /// <summary>
-    /// Shortest distance seen so far; a dead bike resets it so the arrow can switch to another
-    /// target.
+    /// Shortest distance found in this frame's search; a dead bike resets it so the arrow can
+    /// switch to another target.
     /// </summary>
     float dist = 10000;
 
@@ -113,6 +113,7 @@ public class controllerBikes : MonoBehaviour
         // startB is set once Start has set the bikes up.
         if (startB)
         {
+            dist = 10000;
 
             for (int i = 0; i < activeBikes.Length; i++)
             {

@@ -26,6 +26,7 @@ public class fuelHandling : MonoBehaviour {
         soundManager.playFuelSound();
         Handheld.Vibrate();
         currentfuel = 1f;
+        once = false;
     }
 
     /// <summary>
@@ -44,7 +45,7 @@ public class fuelHandling : MonoBehaviour {
         fuelBar.fillAmount = currentfuel;
         }
 
-        // once makes the fail call fire a single time. refill does not clear it.
+        // once makes the fail call fire a single time per tank; refill clears it.
         if(currentfuel <= 0f && !once)
         {
             once = true;

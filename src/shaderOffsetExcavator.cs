@@ -21,8 +21,8 @@ public class shaderOffsetExcavator : MonoBehaviour {
 	void Update () {
         // offset must not be 0, or speed becomes infinite.
         speed = spdX / offset;
-         // The new x is built from the old y, and y is rescaled by axis_.y every frame. With
-         // axis_.y other than 1 the offset grows or shrinks geometrically.
-         mat.mainTextureOffset = new Vector2(mat.mainTextureOffset.y + (speed*  axis_.x),(axis_.y) * (mat.mainTextureOffset.y + speed));
+         // y is rescaled by axis_.y every frame. With axis_.y other than 1 the offset grows or
+         // shrinks geometrically.
+         mat.mainTextureOffset = new Vector2(mat.mainTextureOffset.x + (speed*  axis_.x),(axis_.y) * (mat.mainTextureOffset.y + speed));
     }
 }

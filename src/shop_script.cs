@@ -82,8 +82,8 @@ public class shop_script : MonoBehaviour {
             if (a == x) { listWeapons.GetChild(a).gameObject.SetActive(true); } else { listWeapons.GetChild(a).gameObject.SetActive(false); }
         }
 
-        // Lock state is always read from the gun keys, whatever itemsTypes is.
-        if (playerPrefz.gunIsUnlocked(x)) {
+        // Lock state is read from the item keys in the gallon shop, from the gun keys otherwise.
+        if (itemsTypes == 2 ? playerPrefz.ITEMIsUnlocked(x) : playerPrefz.gunIsUnlocked(x)) {
             selected.SetActive(false);
             selectButton.SetActive(true);
             buyButton.SetActive(false);
@@ -123,7 +123,7 @@ public class shop_script : MonoBehaviour {
                 GVAnalyticsManager.instance.LogEvent(GVAnalyticsManager.GVAnalyticsEvent.VehiclePurchased, currentItem + 1);
             } if (itemsTypes == 2) {
                 playerPrefz.unlockThisITEM(currentItem);
-                buyPanel.SetActive(false); buttonGallonRefresh(); refreshCash();
+                buyPanel.SetActive(false); buttonGallonRefresh(); visi(currentItem); refreshCash();
                 GVAnalyticsManager.instance.LogEvent(GVAnalyticsManager.GVAnalyticsEvent.ItemPurchased, currentItem + 1);
             }
         } else {

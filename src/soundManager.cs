@@ -39,8 +39,7 @@ public class soundManager : MonoBehaviour
     public int getIndex(AudioClip[] arr)
     {
 
-        // Always returns 0, so taskClips[0] is played every time.
-        return (0);
+        return (Random.Range(0, arr.Length));
     }
 
 

@@ -114,13 +114,13 @@ public class EffectsHelpersTests
         car.Add<wheelGhumao>(w => { w.tires = new[] { tire }; w.speed = 1; });
         Material belt = new Material();
         GameObject exc = Make("exc");
-        exc.Add<shaderOffsetExcavator>(s => { s.mat = belt; s.spdX = 0.2f; s.offset = 2; s.axis_ = new Vector2(1, 1); });
+        exc.Add<shaderOffsetExcavator>(s => { s.mat = belt; s.spdX = 0.2f; s.offset = 2; s.axis_ = new Vector2(1, 0); });
         On(fan, ring, car, exc);
         StandIn.Run(0.06f);
         Near(6, fan.transform.eulerAngles.y);
         Near(3, seat.localEulerAngles.y);
         Near(7, tire.localEulerAngles.x);
-        Near(new Vector3(0.3f, 0.3f, 0), belt.mainTextureOffset, 1e-4f);
+        Near(new Vector3(0.3f, 0, 0), belt.mainTextureOffset, 1e-4f);
         StandIn.Step();
         Near(4, fan.transform.eulerAngles.y);
     }
@@ -132,8 +132,8 @@ public class EffectsHelpersTests
         GameObject audio = Make("audio");
         AudioSource task = audio.Add<AudioSource>();
         AudioSource[] etc = new AudioSource[7];
-        for (int i = 0; i < 7; i++) etc[i] = audio.Add<AudioSource>();
-        soundManager sm = audio.Add<soundManager>(s => { s.taskClips = new[] { new AudioClip() }; s.taskCompAS = task; s.etcSounds = etc; });
+        for (int i = 0; i < 7; i++) etc[i] = audio.Add<AudioSource>(a => a.clip = new AudioClip { length = 1 });
+        soundManager sm = audio.Add<soundManager>(s => { s.taskClips = new[] { new AudioClip { length = 0.5f } }; s.taskCompAS = task; s.etcSounds = etc; });
         ParticleSystem burst = Make("burst").Add<ParticleSystem>();
         GameObject fx = Make("fx");
         fx.Add<moduleAfterEffects>(m => { m.SM = sm; m.taskParticles = new[] { burst.gameObject }; });
@@ -156,7 +156,9 @@ public class EffectsHelpersTests
         StandIn.Run(0.4f);
         Assert.False(etc[3].isPlaying);
         StandIn.Run(0.2f);
-        Assert.True(etc[3].isPlaying);
+        Assert.True(etc[3].isPlaying && !task.isPlaying);
+        moduleAfterEffects.instance.playTaskComplete(Vector3.zero);
+        Assert.True(task.isPlaying);
     }
 
     [Fact]

@@ -229,7 +229,7 @@ public class MenuShopTests
         s.nextTask.AddListener(() => next++);
         Assert.True(Shown(s, 2) && s.buyButton.activeSelf);
         s.right();
-        Assert.True(Shown(s, 0) && playerPrefz.gunIsUnlocked(0));
+        Assert.True(Shown(s, 0) && playerPrefz.gunIsUnlocked(0) && s.buyButton.activeSelf);
         s.left();
         s.left();
         Assert.True(Shown(s, 1));
@@ -242,7 +242,7 @@ public class MenuShopTests
 
         s.right();
         s.buyButtonYes();
-        Assert.True(playerPrefz.ITEMIsUnlocked(2));
+        Assert.True(playerPrefz.ITEMIsUnlocked(2) && !s.buyButton.activeSelf && s.selectButton.activeSelf);
         Assert.False(playerPrefz.gunIsUnlocked(2));
         Assert.Equal("10$", s.myCash.text);
         s.watchVideo();

@@ -69,6 +69,8 @@ public class MiniGameTests
         controllerBikes c = Bikes(9); Play(0.5f);
         True(bikes[0].activeSelf && bikes[1].activeSelf && c.veh.text == "0/2" && arrow.target == bikes[1].transform);
         InRange(PathOf(0), 0, 3); InRange(PathOf(1), 4, 7);
+        Transform you = root.transform.Find("player"); you.position = Vector3.left * 50; Run(0.1f); True(arrow.target == bikes[0].transform);
+        you.position = Vector3.right * 75; Run(0.1f); True(arrow.target == bikes[1].transform);
         healthScript h = bikes[1].GetComponent<healthScript>();
         Hit(bikes[1], 0); Equal(1f, h.currentHealth); Hit(bikes[1]); Hit(bikes[1]); Equal(2 / 3f, h.currentHealth, 4);
         Kill(bikes[1]); Hit(bikes[1]); Run(2);
@@ -134,7 +136,7 @@ public class MiniGameTests
         return root.Add<fireExtgCanvas>(f =>
         {
             f.sprayButtons = sp; f.refillButtons = rf; f.totalBar = Obj("topBar"); f.fireBar = Kid(f.totalBar, "fire").Add<Image>();
-            f.sprayGParts = new[] { Obj("jet0", false), Obj("jet1", false) }; f.soundSpl = root.Add<AudioSource>();
+            f.sprayGParts = new[] { Obj("jet0", false), Obj("jet1", false) }; f.soundSpl = root.Add<AudioSource>(a => a.clip = new AudioClip { length = 60 });
             f.constRate = 0.0001f; f.fBar_reduceRate = 1; f.sprEmpty = new Sprite();
         });
     }
@@ -216,6 +218,7 @@ public class MiniGameTests
         fuel.pause = true; Run(1); Equal(1, fuel.currentfuel);
         fuel.pause = false; Run(1.9f); False(gc.watchVideoPanel.activeSelf);
         Run(0.2f); True(gc.watchVideoPanel.activeSelf);
+        gc.watchVideoPanel.SetActive(false); fuel.refill(); Run(2.1f); True(gc.watchVideoPanel.activeSelf);
     }
 
     static void Fly() { StandIn.SetButton("fly", true); StandIn.Step(); StandIn.SetButton("fly", false); }

@@ -96,7 +96,10 @@ namespace UnityEngine
         public void Stop() { isPlaying = false; }
     }
 
-    public class AudioClip : Object { }
+    public class AudioClip : Object
+    {
+        public float length;
+    }
 
     public class AudioListener : Behaviour
     {
@@ -106,10 +109,11 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void PlayOneShot(AudioClip clip) { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        float endsAt = -1f;
+        public bool isPlaying { get { return Time.time < endsAt; } }
+        public void Play() { if (clip != null) endsAt = Time.time + clip.length; }
+        public void PlayOneShot(AudioClip clip) { if (clip != null) endsAt = System.Math.Max(endsAt, Time.time + clip.length); }
+        public void Stop() { endsAt = -1f; }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
         {
             Debug.Log("AudioSource.PlayClipAtPoint " + (clip == null ? "null" : clip.name) + " at " + position);
