@@ -13,6 +13,7 @@ using GUtility;
 public class AllPluginsDemo : MonoBehaviour {
 	public Text TotalCoins;
 	public Text _bannerCallbackTxt, _interstitialcallbackTxt, _IncentiveCallbackTxt;
+	Coroutine bannerHideCR, interstitialHideCR;
 
  void Start () {
 		// Coins live in PlayerPrefs under "totalcoins"; a missing key reads as 0.
@@ -39,15 +40,17 @@ public class AllPluginsDemo : MonoBehaviour {
 	void GVAdsManager_onBannerCallback (string adState, string adTag){
 		_bannerCallbackTxt.gameObject.SetActive (true);
 		_bannerCallbackTxt.text = "Banner Ad State " + adState;
-		// Each callback starts its own hide coroutine, so a label may be hidden by an earlier
-		// coroutine before its own three seconds are up.
-		StartCoroutine ("hideTxtLabelCR",_bannerCallbackTxt);
+		// A new callback stops the label's earlier hide coroutine, so each message shows for its
+		// full three seconds.
+		if (bannerHideCR != null) StopCoroutine (bannerHideCR);
+		bannerHideCR = StartCoroutine ("hideTxtLabelCR",_bannerCallbackTxt);
 	}
 
 	void GVAdsManager_onInterstitialCallback (string adState, string adTag){
 		_interstitialcallbackTxt.gameObject.SetActive (true);
 		_interstitialcallbackTxt.text = "Interstitial Ad State " + adState;
-		StartCoroutine ("hideTxtLabelCR",_interstitialcallbackTxt);
+		if (interstitialHideCR != null) StopCoroutine (interstitialHideCR);
+		interstitialHideCR = StartCoroutine ("hideTxtLabelCR",_interstitialcallbackTxt);
 	}
 
 	void Update () {
@@ -86,9 +89,9 @@ public class AllPluginsDemo : MonoBehaviour {
 	}
 
 	public void showRewardedVideo(){
-		// The callback runs for both complete and incomplete results, so as written the 100 coins
-		// are added either way.
+		// The callback runs for both complete and incomplete results; only a complete one pays.
 		GVAdsManager.instance.ShowRewardedVideo( delegate(string network, string callback) {
+			if (network != "incentivized_result_complete") return;
 			//Sample Code for showing rewarded User or changing alues of pause mennu etc.
 			Debug.Log("You got 100 coins reward");
 			// Example: a stored total of 250 becomes 350, then is saved and shown.

@@ -114,60 +114,51 @@ public class GVAdsManager : MonoBehaviour{
 	
 	/// <summary>
 	/// The parameter hides the static event of the same name, so this listener reports to the
-	/// passed delegate only.
+	/// passed delegate only, until the ad hides or fails.
 	/// </summary>
 	public void ShowInterstitial (InterstitialCallBack onInterstitialCallback)
 	{
 		if (checkAndLogError ()) {
-			// This replaces the listener set in InterstitialCallbackSetup, so the static event
-			// stops firing for interstitials from here on.
+			// This replaces the listener set in InterstitialCallbackSetup until the ad hides or
+			// fails; then that listener is set again, so the static event fires for later ads.
 			HZInterstitialAd.AdDisplayListener listener = delegate(string adState, string adTag) {
 				if (onInterstitialCallback != null) {
-					// For states like "show" or "hide" the delegate runs twice: once here and once
-					// in the matching branch below.
 					onInterstitialCallback (adState, adTag);
 				}
-				// The branches below call the delegate without a null check, so a null delegate
-				// throws on these states.
 				if (adState.Equals ("show")) {
 					
 					AudioListener.pause = true;
 					//handle here the enable disable pause listner if it is not working properly
 					
-					onInterstitialCallback (adState, adTag);
 				}
 				if (adState.Equals ("hide")) {
 					AudioListener.pause = false;
 					
-					onInterstitialCallback (adState, adTag);
+					InterstitialCallbackSetup ();
 				}
 				if (adState.Equals ("click")) {
 					// The ad has been clicked.
 				}
 				if (adState.Equals ("failed")) {
 					
-					onInterstitialCallback (adState, adTag);
+					InterstitialCallbackSetup ();
 				}
 				if (adState.Equals ("available")) {
 					
-					onInterstitialCallback (adState, adTag);
 				}
 				if (adState.Equals ("fetch_failed")) {
 					
-					onInterstitialCallback (adState, adTag);
 				}
 				
 				if (adState.Equals ("audio_starting")) {
 					// When an Inter Ads start then App Audio Starling set Inactive.
 					AudioListener.pause = true;
 					
-					onInterstitialCallback (adState, adTag);
 				}
 				
 				if (adState.Equals ("audio_finished")) {
 					AudioListener.pause = false;
 					
-					onInterstitialCallback (adState, adTag);
 				}
 			};
 			HZInterstitialAd.SetDisplayListener (listener);
@@ -185,7 +176,7 @@ public class GVAdsManager : MonoBehaviour{
 		// Does nothing when no rewarded ad is ready, so the callback never runs in that case.
 		if (checkAndLogError () && HZIncentivizedAd.IsAvailable ()) {
 			print ("Available");
-			// Audio is paused before showing and resumed only on a complete or incomplete result.
+			// Audio is paused before showing and resumed on a result, on hide or on failure.
 			AudioListener.pause = true;
 			// A new listener replaces the previous one on every call.
 			HZIncentivizedAd.SetDisplayListener (delegate(string adState, string adTag) {
@@ -195,6 +186,9 @@ public class GVAdsManager : MonoBehaviour{
 				}
 				if (adState.Equals ("incentivized_result_incomplete")) {
 					rewardedcallback (adState, adTag);
+					AudioListener.pause = false;
+				}
+				if (adState.Equals ("hide") || adState.Equals ("failed")) {
 					AudioListener.pause = false;
 				}
 			});

@@ -35,6 +35,7 @@ public class checkpoints_game : MonoBehaviour {
 
     dustbins[] allBins;
     dustbins currentBin;
+    int currentBinIndex;
     public GameObject Arrow;
 
     public GameObject animTruck;
@@ -114,12 +115,14 @@ public class checkpoints_game : MonoBehaviour {
     Transform getRandomDustbin()
     {
 
-        // dustbins is a struct, so temp and currentBin are copies; setting used on them does not
-        // change the array.
-        dustbins temp = allBins[Random.Range(0, allBins.Length)];
+        // dustbins is a struct, so temp and currentBin are copies; the used flag is set on the
+        // array element through currentBinIndex.
+        int index = Random.Range(0, allBins.Length);
+        dustbins temp = allBins[index];
         if (!temp.used)
         {
             currentBin = temp;
+            currentBinIndex = index;
             return temp.db;
         }
         else
@@ -191,7 +194,7 @@ public class checkpoints_game : MonoBehaviour {
             trueAllBins();
         }
 
-        currentBin.used = true;
+        allBins[currentBinIndex].used = true;
         currentBin.db.gameObject.SetActive(false);
 
         checkPoint1.gameObject.SetActive(false);

@@ -150,7 +150,7 @@ public class controller_kit_rcc : MonoBehaviour {
     void vehicleSpecs()
     {
         // Each saved upgrade level adds 3 to the base 23; level 2 gives 29.
-        vehicle.GetComponent<RCC_CarControllerV3>().speed = 23 + playerPrefz.getCurrentGun() * 3;
+        vehicle.GetComponent<RCC_CarControllerV3>().maxspeed = 23 + playerPrefz.getCurrentGun() * 3;
     }
 
     void Update1()

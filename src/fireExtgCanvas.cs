@@ -19,6 +19,7 @@ public class fireExtgCanvas : MonoBehaviour
     public float fBar_reduceRate = 5;
     public float fBar_IncRate = 5;
     private bool fBar_IncBool;
+    private bool fBar_done;
 
     [Header("EXTERNALS:")]
     public GameObject[] sprayGParts;
@@ -91,6 +92,9 @@ public class fireExtgCanvas : MonoBehaviour
 
     void fireProgress()
     {
+        // Once the level is failed or passed the bar stops.
+        if (fBar_done)
+            return;
         // Steps are per frame, not scaled by deltaTime. While spraying, the bar falls by
         // fBar_IncRate * constRate; otherwise it rises by fBar_reduceRate * constRate.
         if (fBar_IncBool)
@@ -102,13 +106,15 @@ public class fireExtgCanvas : MonoBehaviour
             fireBar.fillAmount += fBar_reduceRate * constRate;
         }
 
-        // Failure is checked before success, and both checks run on every frame.
+        // Failure is checked before success; either one ends the bar.
         if (fireBar.fillAmount > 0.98f)
         {
+            fBar_done = true;
             gameController.instance.LevelFailed();
         }
         if (fireBar.fillAmount <= 0.01f)
         {
+            fBar_done = true;
             totalBar.SetActive(false);
             gameController.instance.LevelPassed();
         }
@@ -235,8 +241,10 @@ public class fireExtgCanvas : MonoBehaviour
         {
             sprBool[i] = false;
             sprayGParts[i].SetActive(false);
-            fBar_IncBool = false;
-            soundSpl.Stop();
+            // The bar and the sound go on while the other tank still sprays.
+            fBar_IncBool = sprBool[0] || sprBool[1];
+            if (!fBar_IncBool)
+                soundSpl.Stop();
         }
     }
 

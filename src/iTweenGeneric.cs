@@ -27,7 +27,7 @@ public class iTweenGeneric : MonoBehaviour
         }
         if(mode == select.move)
         {
-            iTween.MoveTo(gameObject, iTween.Hash("x", rot.x, "y", rot.y, "z", rot.z, "time", time, "delay", delay, "isLocal", isLocal, "easetype", easeT, "looptype",loopT));
+            iTween.MoveTo(gameObject, iTween.Hash("x", pos.x, "y", pos.y, "z", pos.z, "time", time, "delay", delay, "isLocal", isLocal, "easetype", easeT, "looptype",loopT));
         }
         if(mode == select.scale)
         {

@@ -243,12 +243,14 @@ public class tankt_main_cont : MonoBehaviour
     }
     public void explosion_()
     {
-     // A running nitro is cut first, so its coroutine cannot reset timeScale and speeds after the
-     // crash.
+     // A running nitro or turbo is cut first, so neither can reset timeScale and speeds after the
+     // crash; the speed rise stopped with it starts again.
      if(nMod)
      {
      StopAllCoroutines();
+     turbo = false;
      nitroSafeEnd();
+     StartCoroutine(speedInc());
      }
      pauseGP = true;
      // The speeds are saved before zeroing, so revival restores pre-crash speeds.

@@ -25,9 +25,9 @@ public class traverseALL : MonoBehaviour
                 //delete joints + rgb
                 if (zzz[l].gameObject.GetComponent<Joint>())
                 {
-                    // The joint is removed before its Rigidbody because a joint depends on one.
-                    // Destroy is deferred to the end of the frame.
-                    Destroy(zzz[l].gameObject.GetComponent<Joint>());
+                    // The joint is removed at once, before its Rigidbody, because a joint depends
+                    // on one.
+                    DestroyImmediate(zzz[l].gameObject.GetComponent<Joint>());
                 }
                 if (zzz[l].gameObject.GetComponent<Rigidbody>())
                 {
@@ -58,7 +58,7 @@ public class traverseALL : MonoBehaviour
                     countOb++;
                     try
                     {
-                        if(all[i].GetComponent<MeshFilter>().mesh == null)
+                        if(all[i].GetComponent<MeshFilter>().sharedMesh == null)
                         {
                             print(all[i]);
                         }

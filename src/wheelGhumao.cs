@@ -15,10 +15,7 @@ public class wheelGhumao : MonoBehaviour {
 
         for(int i=0; i<tires.Length; i++)
         {
-            // The rotation already applied on the x axis is added to speed, so the per-frame step
-            // keeps growing.
-            Vector3 rooation = tires[i].localEulerAngles;
-            tires[i].transform.Rotate(new Vector3(rooation.x + speed, 0, 0));
+            tires[i].transform.Rotate(new Vector3(speed, 0, 0));
         }
 	}
 }

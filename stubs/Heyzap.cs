@@ -72,6 +72,9 @@ namespace Heyzap
 
     public class HZIncentivizedAd : HZAd<HZIncentivizedAd>
     {
+        // Set by a test for a video the user skips before its end.
+        public static bool skipped;
+
         public static bool IsAvailable()
         {
             return HeyzapAds.started;
@@ -80,7 +83,7 @@ namespace Heyzap
         public static void Show()
         {
             Debug.Log("Heyzap: showing a rewarded video");
-            Report("show", "incentivized_result_complete", "hide");
+            Report("show", skipped ? "incentivized_result_incomplete" : "incentivized_result_complete", "hide");
         }
     }
 }

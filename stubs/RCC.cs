@@ -7,7 +7,6 @@ public class RCC_CarControllerV3 : MonoBehaviour
     public bool engineRunning;
     public float engineTorque = 2000f;
     public float maxspeed = 220f;
-    public float speed;
     public float brakeInput;
     public float brakeTorque = 2000f;
 

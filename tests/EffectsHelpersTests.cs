@@ -119,7 +119,7 @@ public class EffectsHelpersTests
         StandIn.Run(0.06f);
         Near(6, fan.transform.eulerAngles.y);
         Near(3, seat.localEulerAngles.y);
-        Near(7, tire.localEulerAngles.x);
+        Near(3, tire.localEulerAngles.x);
         Near(new Vector3(0.3f, 0, 0), belt.mainTextureOffset, 1e-4f);
         StandIn.Step();
         Near(4, fan.transform.eulerAngles.y);
@@ -215,7 +215,7 @@ public class EffectsHelpersTests
         On(rcc, follow, zone);
         StandIn.Step();
         RCC_CarControllerV3 c1 = car1.GetComponent<RCC_CarControllerV3>(), c2 = car2.GetComponent<RCC_CarControllerV3>();
-        Assert.Equal(29f, c1.speed);
+        Assert.Equal(29f, c1.maxspeed);
         k.changeVehicle(car1);
         k.changeVehicle(car2);
         Assert.False(c1.engineRunning || c1.canControl);

@@ -190,14 +190,14 @@ public class LevelTaxiTankTests
         Equal(Vector3.forward * 800, GameObject.Find("missile(Clone)").GetComponent<Rigidbody>().velocity);
         GameObject car = Item("car", 0, 0), truck = Item("truck", 1, 30);
         Hit(car); Hit(car); True(ctl.health == 9 && ctl.bar.fillAmount == 0.9f);
-        Run(1.1f); Hit(truck);
+        Run(1.1f); m.turboOn(); Hit(truck);
         True(!tank.activeSelf && env.speed == 0 && Pos(GameObject.Find("bus(Clone)")).z == 30 && Pos(truck).z == 150);
         Run(1.1f); Hit(car); m.turboOn();
         True(ctl.isDead && ctl.health == 0 && !m.nitroParts1.activeSelf && !gc.watchVideoPanel.activeSelf);
-        Run(0.2f); True(gc.watchVideoPanel.activeSelf && Time.timeScale == 0.02f);
+        Run(0.2f); m.turboOff(); True(gc.watchVideoPanel.activeSelf && Time.timeScale == 0.02f && env.speed == 0);
         m.resumeFromVideo();
         True(tank.activeSelf && ctl.health == 10 && env.speed == 11 && Time.timeScale == 1 && !m.bcPlayer.enabled && m.healParts.activeSelf);
-        Run(4.1f); True(m.bcPlayer.enabled && !m.healParts.activeSelf);
+        Run(4.1f); True(m.bcPlayer.enabled && !m.healParts.activeSelf && env.speed == 12);
     }
 
     [Fact]

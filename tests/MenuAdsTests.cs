@@ -55,12 +55,13 @@ public class MenuAdsTests
         demo.HideBannerAd();
         Assert.True(SceneKit.Logged("hiding the banner"));
 
-        bool pausedAtHide = false;
+        bool pausedAtHide = false; int shows = 0;
         GVAdsManager.InterstitialCallBack spy = (s, t) => { if (s == "hide") pausedAtHide = AudioListener.pause; };
+        GVAdsManager.instance.ShowInterstitial((s, t) => { if (s == "show") shows++; });
         GVAdsManager.onInterstitialCallback += spy;
         demo.showInterstitial();
         GVAdsManager.onInterstitialCallback -= spy;
-        Assert.True(pausedAtHide);
+        Assert.True(pausedAtHide && shows == 1);
         Assert.False(AudioListener.pause);
         Assert.True(demo._interstitialcallbackTxt.gameObject.activeSelf);
         Assert.Equal("Interstitial Ad State hide", demo._interstitialcallbackTxt.text);
@@ -71,6 +72,10 @@ public class MenuAdsTests
         Assert.Equal(350, PlayerPrefs.GetInt("totalcoins"));
         Assert.Equal("350", demo.TotalCoins.text);
         Assert.False(AudioListener.pause);
+        Heyzap.HZIncentivizedAd.skipped = true;
+        demo.showRewardedVideo();
+        Heyzap.HZIncentivizedAd.skipped = false;
+        Assert.Equal(350, PlayerPrefs.GetInt("totalcoins"));
         demo.showMediationTestSuit();
         Assert.True(SceneKit.Logged("mediation test suite"));
 

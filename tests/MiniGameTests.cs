@@ -125,6 +125,17 @@ public class MiniGameTests
         Bins(3); Play(0.4f); True(!tc.start && cp1.activeSelf);
     }
 
+    [Fact]
+    public void BinTargetsDoNotRepeatUntilEveryBinIsUsed()
+    {
+        for (int run = 0; run < 4; run++)
+        {
+            Bins(1); Play(0.4f); GameObject[] seen = new GameObject[3];
+            for (int i = 0; i < 3; i++) { seen[i] = bins.Single(b => b.activeSelf); if (i < 2) { Enter(cp1); Run(4.1f); } }
+            Equal(3, seen.Distinct().Count());
+        }
+    }
+
     fireExtgCanvas Fire(int item)
     {
         New(1); playerPrefz.setCurrentITEM(item); GameObject[] sp = new GameObject[2], rf = new GameObject[2];
@@ -156,8 +167,9 @@ public class MiniGameTests
         for (int i = 0; i < 49; i++) f.refillFunc(0);
         Equal("100%", Pct(f, 0).text);
         f.refillFunc(0); False(Pct(f, 0).enabled);
-        f.sprayFuncDown(0); Run(9.5f); False(Passed);
+        f.sprayFuncDown(0); f.sprayFuncDown(1); Run(0.1f); f.sprayFuncUp(1); Run(9.4f); True(!Passed && f.soundSpl.isPlaying);
         Run(0.3f); True(Passed && !f.totalBar.activeSelf);
+        f.sprayFuncUp(0); float bar = f.fireBar.fillAmount; Run(1); Equal(bar, f.fireBar.fillAmount);
     }
 
     [Fact]

@@ -298,7 +298,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void TweensTakeRotAsTargetAndScaleAndScrollKeepTheirLimits()
+    public void TweensMoveToPosAndScaleAndScrollKeepTheirLimits()
     {
         SceneKit.Reset();
         GameObject sign = Make("sign"), btn = Make("btn"), panel = Make("panel"), scroller = Make("scroller");
@@ -308,7 +308,7 @@ public class WorldTests
         scrollsMoveCont sc = scroller.Add<scrollsMoveCont>(s => { s.toMove = rt; s.offset = 100; });
         On(sign, btn, panel, scroller);
         StandIn.Run(1f);
-        Near(new Vector3(0, 3, 0), sign.transform.position);
+        Near(new Vector3(9, 9, 9), sign.transform.position);
 
         fx.pause();
         Vector3 s = btn.transform.localScale;

@@ -41,7 +41,9 @@ namespace UnityEngine
     }
     public class MeshFilter : Component
     {
-        public Mesh mesh;
+        public Mesh sharedMesh;
+        // As in Unity, reading mesh with none assigned creates and assigns an empty one.
+        public Mesh mesh { get { return sharedMesh ?? (sharedMesh = new Mesh()); } set { sharedMesh = value; } }
     }
 
     public class Texture : Object { }

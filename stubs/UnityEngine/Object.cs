@@ -38,7 +38,18 @@ namespace UnityEngine
         internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
-        public static void Destroy(Object obj, float t) { if (Alive(obj)) Engine.destroyQueue.Add(new KeyValuePair<Object, double>(obj, Engine.time + t)); }
+        public static void Destroy(Object obj, float t)
+        {
+            if (!Alive(obj)) return;
+            // As in Unity, a Rigidbody stays while a Joint on its object depends on it.
+            if (obj is Rigidbody && ((Component)obj).GetComponent<Joint>())
+            {
+                Debug.LogError("Can't remove Rigidbody because Joint depends on it");
+                return;
+            }
+            Engine.destroyQueue.Add(new KeyValuePair<Object, double>(obj, Engine.time + t));
+        }
+        public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject g = target as GameObject ?? (target is Component ? ((Component)target).go : null);
@@ -204,6 +215,7 @@ namespace UnityEngine
             object r = Engine.Invoke(this, methodName, value == null ? new object[0] : new[] { value });
             return r is IEnumerator ? Engine.StartCoroutine(this, (IEnumerator)r) : null;
         }
+        public void StopCoroutine(Coroutine routine) { routine.done = true; }
         public void StopAllCoroutines() { foreach (Coroutine c in Engine.coroutines.Where(c => c.owner == this)) c.done = true; }
 
         public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Engine.time + time, repeat = -1 }); }
