@@ -34,7 +34,6 @@ public class checkpoints_game : MonoBehaviour {
     }
 
     dustbins[] allBins;
-    dustbins currentBin;
     int currentBinIndex;
     public GameObject Arrow;
 
@@ -115,13 +114,12 @@ public class checkpoints_game : MonoBehaviour {
     Transform getRandomDustbin()
     {
 
-        // dustbins is a struct, so temp and currentBin are copies; the used flag is set on the
-        // array element through currentBinIndex.
+        // dustbins is a struct, so temp is a copy; the chosen bin is kept by its index, so its
+        // used flag is set on the array element.
         int index = Random.Range(0, allBins.Length);
         dustbins temp = allBins[index];
         if (!temp.used)
         {
-            currentBin = temp;
             currentBinIndex = index;
             return temp.db;
         }
@@ -195,7 +193,7 @@ public class checkpoints_game : MonoBehaviour {
         }
 
         allBins[currentBinIndex].used = true;
-        currentBin.db.gameObject.SetActive(false);
+        allBins[currentBinIndex].db.gameObject.SetActive(false);
 
         checkPoint1.gameObject.SetActive(false);
 
