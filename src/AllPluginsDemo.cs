@@ -77,12 +77,12 @@ public class AllPluginsDemo : MonoBehaviour {
 
 	public void showInterstitialCallbacks(){
 		// Display a normal Interstitial on full screen.
-		GVAdsManager.instance.ShowInterstitial( delegate(string network, string callback) {
-			if(network == "hide"){
+		GVAdsManager.instance.ShowInterstitial( delegate(string adState, string adTag) {
+			if(adState == "hide"){
 				// you can pause your game here if user is back from interstitial or stop playing music that is running by beckground music. 
 				// HideCallback ( Show Reward to user in different caase if he dosen't recieved rewards or whatever you want.
 				//Sample Code for showing rewarded User or changing alues of pause mennu etc.
-			}else if(network == "failed"){
+			}else if(adState == "failed"){
 				// Failed ...
 			}
 		});
@@ -90,15 +90,15 @@ public class AllPluginsDemo : MonoBehaviour {
 
 	public void showRewardedVideo(){
 		// The callback runs for both complete and incomplete results; only a complete one pays.
-		GVAdsManager.instance.ShowRewardedVideo( delegate(string network, string callback) {
-			if (network != "incentivized_result_complete") return;
+		GVAdsManager.instance.ShowRewardedVideo( delegate(string adState, string adTag) {
+			if (adState != "incentivized_result_complete") return;
 			//Sample Code for showing rewarded User or changing alues of pause mennu etc.
 			Debug.Log("You got 100 coins reward");
 			// Example: a stored total of 250 becomes 350, then is saved and shown.
-			int KidCoins = PlayerPrefs.GetInt("totalcoins",0);
-			KidCoins = KidCoins + 100;
-			PlayerPrefs.SetInt("totalcoins", KidCoins);
-			TotalCoins.text = string.Empty + KidCoins;
+			int coins = PlayerPrefs.GetInt("totalcoins",0);
+			coins = coins + 100;
+			PlayerPrefs.SetInt("totalcoins", coins);
+			TotalCoins.text = string.Empty + coins;
 		});
 	}
 

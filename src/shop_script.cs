@@ -160,7 +160,7 @@ public class shop_script : MonoBehaviour {
         GVAnalyticsManager.instance.LogEvent(GVAnalyticsManager.GVAnalyticsEvent.WatchVideoEarnCoins);
         // 100 cash is granted inside the ad callback, so coins are added only after the ad network
         // reports back.
-        GVAdsManager.instance.ShowRewardedVideo((network, callback) => {
+        GVAdsManager.instance.ShowRewardedVideo((adState, adTag) => {
             giveReward();
         });
     }
