@@ -114,14 +114,12 @@ public class checkpoints_game : MonoBehaviour {
     Transform getRandomDustbin()
     {
 
-        // dustbins is a struct, so temp is a copy; the chosen bin is kept by its index, so its
-        // used flag is set on the array element.
+        // The chosen bin is kept by its index, so its used flag is set on the array element.
         int index = Random.Range(0, allBins.Length);
-        dustbins temp = allBins[index];
-        if (!temp.used)
+        if (!allBins[index].used)
         {
             currentBinIndex = index;
-            return temp.db;
+            return allBins[index].db;
         }
         else
         {
@@ -258,10 +256,8 @@ public class checkpoints_game : MonoBehaviour {
 
         scoreText.text = score.ToString();
 
-        int cashToAdd = 0;
-
         // The integer Random.Range excludes maxValue, so addCash(50) gives 20 to 49.
-        cashToAdd = Random.Range(20, maxValue);
+        int cashToAdd = Random.Range(20, maxValue);
         cashToAdd += playerPrefz.getCash();
         playerPrefz.setCash(cashToAdd);
         cashText.text = playerPrefz.getCash().ToString() + "$";
@@ -269,10 +265,8 @@ public class checkpoints_game : MonoBehaviour {
 
     void extraTimeFunc()
     {
-        int extraTimeToAdd = 0;
-
         // Integer range, so 9 to 13 seconds are added.
-        extraTimeToAdd = Random.Range(9, 14);
+        int extraTimeToAdd = Random.Range(9, 14);
 
         timeController.instance.addTime(extraTimeToAdd);
 

@@ -50,10 +50,8 @@ public class healthScript : MonoBehaviour {
                 {
                     cantDamage = true;
 
-                    float temp = 1;
-
                     // Default damageRate 1 removes about 0.33, so totalHealth 1 takes three hits.
-                    currentHealth -= damageRate * (temp / 3.0f);
+                    currentHealth -= damageRate / 3.0f;
 
                     if (hp_bar)
                     {
@@ -120,11 +118,7 @@ public class healthScript : MonoBehaviour {
         // Renderer.materials gives per-object instances, so only this bike is recoloured.
         Material[] tempMats = tempM.materials;
 
-        Material tempMat = tempMats[index];
-
-        tempMat.color = col;
-
-        tempMats[index] = tempMat;
+        tempMats[index].color = col;
         tempM.materials = tempMats;
     }
 

@@ -69,9 +69,7 @@ public class moduleAfterEffects : MonoBehaviour
 
         // The int overload of Random.Range excludes the upper bound, so for a non-empty array the
         // result is always a valid index.
-        int tempI = Random.Range(0, arr.Length);
-
-        return (tempI);
+        return Random.Range(0, arr.Length);
     } 
 
      
@@ -86,8 +84,7 @@ public class moduleAfterEffects : MonoBehaviour
         yield return new WaitForSeconds(0.01f);
         // Holds the banner back until gameplay has started, even if showDial is called earlier.
         yield return new WaitUntil(() => statics_.GAMEPLAY_STARTED);
-        string barS = getDialouge();
-        barUI.text = barS;
+        barUI.text = getDialouge();
         bar.SetActive(true);
         // Invoked by name, so renaming HideBar stops it from running, with no compile error.
         Invoke("HideBar", delaySec);

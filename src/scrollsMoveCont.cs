@@ -35,8 +35,7 @@ int currentIndex = 1;
     {
         // The target is taken from the current position, so a press made mid-tween lands off the
         // offset grid.
-        Vector3 temp = toMove.localPosition;
-        iTween.MoveTo(toMove.gameObject, iTween.Hash("x",temp.x+value, 
+        iTween.MoveTo(toMove.gameObject, iTween.Hash("x",toMove.localPosition.x+value, 
         "time",1.0f, "isLocal",true, "easetype",iTween.EaseType.linear));
     }
 }

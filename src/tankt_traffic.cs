@@ -58,10 +58,8 @@ public class tankt_traffic : MonoBehaviour
     /// </summary>
     public void re_use_vehicleA(Transform other)
     {
-        GameObject g = other.transform.gameObject;
-
-        g.transform.position += mainTank.forward * totalDistance;
-        g.transform.position += (mainTank.forward * offset_);
+        other.position += mainTank.forward * totalDistance;
+        other.position += mainTank.forward * offset_;
 
         offset_ += 0.2f;
 
@@ -73,9 +71,7 @@ public class tankt_traffic : MonoBehaviour
     /// </summary>
     public void re_use_vehicleB(Transform other, float mul)
     {
-        GameObject g = (other.transform.gameObject);
-
-        g.transform.position += mainTank.forward * totalDistance;
-        g.transform.position += (mainTank.forward * offset_ * mul);
+        other.position += mainTank.forward * totalDistance;
+        other.position += mainTank.forward * offset_ * mul;
     }
 }
