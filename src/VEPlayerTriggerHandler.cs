@@ -16,7 +16,7 @@ public class VEPlayerTriggerHandler : MonoBehaviour
     float SmoothRotation = 1;
     Transform doorOBJ;
     public bool doorState;
-    bool localBool;
+    bool opening;
     public static VEPlayerTriggerHandler instance;
     bool cont1;
     bool directionBool = true;
@@ -24,13 +24,13 @@ public class VEPlayerTriggerHandler : MonoBehaviour
     public RaycastHit hitD;
     public Transform currentDoorZ;
     public bool opendoorCALL = true;
-    private float currentY, raydiex = 0.6f;
+    private float currentY, rayRadius = 0.6f;
     Vector3 storeR;
     string sTag = "doorZ";
-    Transform tempDr;
-    Vector3 tempVR;
+    Transform closingDoor;
+    Vector3 closedAngle;
    float doorLerp;
-    bool bClose;
+    bool closing;
     float timeClose;
 
      void Awake()
@@ -46,21 +46,21 @@ public class VEPlayerTriggerHandler : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (doorOBJ != null && localBool)
+        if (doorOBJ != null && opening)
         {
             HandleDoorRotation();
         }
-        if (bClose)
+        if (closing)
         {
             HandleDoorRotation_close();
         }
 
          
-        Debug.DrawLine(transform.position, transform.position + transform.forward * raydiex, Color.green);
+        Debug.DrawLine(transform.position, transform.position + transform.forward * rayRadius, Color.green);
 
-        // Radius raydiex (0.6) and cast distance 0.5. Colliders on layers outside layerD are
+        // Radius 0.6 (rayRadius) and cast distance 0.5. Colliders on layers outside layerD are
         // ignored.
-        if (Physics.SphereCast(transform.position, raydiex,
+        if (Physics.SphereCast(transform.position, rayRadius,
             transform.forward, out hitD, 0.5f, layerD.value)) {
             currentDoorZ = hitD.collider.transform;
             FunctionDoorZ();
@@ -87,7 +87,7 @@ public class VEPlayerTriggerHandler : MonoBehaviour
         {
             doorLerp = 0f;
             print("DoorSwitch");
-            localBool = true;
+            opening = true;
             opendoorCALL = false;
             doorOBJ = currentDoorZ;
             storeR = doorOBJ.localEulerAngles;
@@ -104,17 +104,17 @@ public class VEPlayerTriggerHandler : MonoBehaviour
     }
     void recover_1(Transform dr)
     {
-        tempDr = dr;
-        tempVR = storeR;
+        closingDoor = dr;
+        closedAngle = storeR;
         // Invoked by name after 5.5 s. Captures storeR now, so a later door switch doesn't change
         // the target.
         Invoke("recover_2", 5.5f);
     }
     void recover_2()
     {
-        if (tempDr)
+        if (closingDoor)
         {
-            bClose = true;
+            closing = true;
         }
 
     }
@@ -130,7 +130,7 @@ public class VEPlayerTriggerHandler : MonoBehaviour
         if (doorLerp >= 0.98f)
         {
             doorLerp = 0f;
-            localBool = false;
+            opening = false;
             opendoorCALL = true;
             return;
         }
@@ -157,13 +157,13 @@ public class VEPlayerTriggerHandler : MonoBehaviour
         {
             // Each frame covers a deltaTime × SmoothRotation share of the remaining angle, so the
             // motion eases out over the 3 s window.
-            tempDr.localRotation = Quaternion.Euler(Vector3.Slerp(tempDr.localEulerAngles, tempVR, Time.deltaTime * SmoothRotation));
+            closingDoor.localRotation = Quaternion.Euler(Vector3.Slerp(closingDoor.localEulerAngles, closedAngle, Time.deltaTime * SmoothRotation));
         }
         else
         {
-            bClose = false;
+            closing = false;
             timeClose = 0;
-            tempDr = null;
+            closingDoor = null;
             
         }
     }

@@ -8,10 +8,10 @@ public class playerTriggersCar : MonoBehaviour {
     public SpriteRenderer spr;
     private float timeToGo = 0;
     public float timeLimit = 2.6f;
-    private bool cantDamage = false;
+    private bool staying = false;
 
-    private float timex = 0.0f;
-    private GameObject temp;
+    private float stayTime = 0.0f;
+    private GameObject stayTrigger;
 
     public void colorSprite(bool val)
     {
@@ -105,8 +105,8 @@ public class playerTriggersCar : MonoBehaviour {
         // Staying inside a trigger starts the timer in Update; leaving it resets the timer.
         if (other.tag == "trigger")
         {
-            cantDamage = true;
-            temp = other.gameObject;
+            staying = true;
+            stayTrigger = other.gameObject;
         }
     }
 
@@ -114,14 +114,14 @@ public class playerTriggersCar : MonoBehaviour {
     {
         if (other.tag == "trigger")
         {
-            fail();
+            resetStay();
         }
     }
 
-    void fail()
+    void resetStay()
     {
-        cantDamage = false;
-        timex = 0;
+        staying = false;
+        stayTime = 0;
         colorSprite(false); // debug
 
     }
@@ -129,16 +129,16 @@ public class playerTriggersCar : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        if (cantDamage)
+        if (staying)
         {
-            timex += Time.deltaTime;
+            stayTime += Time.deltaTime;
             // After timeLimit seconds (2.6 by default) of staying inside, the stop counts and the
             // timer resets.
-            if (timex > timeLimit)
+            if (stayTime > timeLimit)
             {
-                taxi_game_flow.instance.triggered(temp.gameObject);
-                cantDamage = false;
-                timex = 0;
+                taxi_game_flow.instance.triggered(stayTrigger);
+                staying = false;
+                stayTime = 0;
                 colorSprite(false);
             }
         }
