@@ -26,9 +26,9 @@ public class cutscene_1 : MonoBehaviour
 	}
 	public UnityEvent afterCutscene;
 	public transition[] transes;
-	int flg;
+	int step;
 	/// <summary>
-	/// Each pass plays the transition at index flg, then waits its delay plus time and restarts
+	/// Each pass plays the transition at index step, then waits its delay plus time and restarts
 	/// itself for the next index. With three entries the steps run at 0, then after entry 1's
 	/// delay+time, and so on.
 	/// </summary>
@@ -38,19 +38,19 @@ public class cutscene_1 : MonoBehaviour
 		yield return new WaitForSeconds(0.0001f);
 		// Only the first camera stays active, and this is reapplied on every pass.
 		arrayF(cams,0);
-		Start1(flg);
-		flg++;
-		// flg has already been incremented here, so the snow turns on once the second transition
+		playTransition(step);
+		step++;
+		// step has already been incremented here, so the snow turns on once the second transition
 		// (index 1) has started.
-		if(flg == 2)
+		if(step == 2)
 		{
 			exa_snow.gameObject.SetActive(true);
 		}
 		// Once every transition has been started, afterCutscene fires three seconds later. If
 		// transes is empty, transes[0] throws before this point.
-		if(flg < transes.Length)
+		if(step < transes.Length)
 		{
-			yield return new WaitForSeconds(transes[flg].delay + transes[flg].time);
+			yield return new WaitForSeconds(transes[step].delay + transes[step].time);
 			StartCoroutine(Start());
 		}
 		else
@@ -70,7 +70,7 @@ public class cutscene_1 : MonoBehaviour
 				arr[a].gameObject.SetActive(false);
 		}
 	}
-	void Start1(int index)
+	void playTransition(int index)
 	{
 		transition t1 = transes[index];
 		if(t1.mode == select.rotate)

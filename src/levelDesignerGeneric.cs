@@ -150,28 +150,28 @@ public class levelDesignerGeneric : MonoBehaviour {
         }
     }
 
-    int svPC;
-    int svB;
+    int coinsGoal;
+    int diamondsGoal;
     public void setPC(int a, int b)
     {
-        svPC = b;
-        CoinsUI.transform.GetChild(0).GetComponent<Text>().text = a+"/"+svPC;
+        coinsGoal = b;
+        CoinsUI.transform.GetChild(0).GetComponent<Text>().text = a+"/"+coinsGoal;
         
     }
      public void setPC(int a)
     {
-        CoinsUI.transform.GetChild(0).GetComponent<Text>().text = a+"/"+svPC;
+        CoinsUI.transform.GetChild(0).GetComponent<Text>().text = a+"/"+coinsGoal;
         
     }
      public void setDiamond(int a, int b)
     {
-        svB = b;
-        DiamondsUI.transform.GetChild(0).GetComponent<Text>().text = a+"/"+svB;
+        diamondsGoal = b;
+        DiamondsUI.transform.GetChild(0).GetComponent<Text>().text = a+"/"+diamondsGoal;
         
     }
     public void setDiamond(int a)
     {
-        DiamondsUI.transform.GetChild(0).GetComponent<Text>().text = a+"/"+svB;
+        DiamondsUI.transform.GetChild(0).GetComponent<Text>().text = a+"/"+diamondsGoal;
         
     }
     public void setPC2(int a)

@@ -26,7 +26,7 @@ public class levelTransFlyTaxi : MonoBehaviour
     int index;
     GameObject trigVehicle;
     GameObject trigPlayer;
-    int ttcc;
+    int pairsDone;
 
     int tempSubpointsIndex;
     public bool use_subPoints;
@@ -58,8 +58,8 @@ public class levelTransFlyTaxi : MonoBehaviour
 
 
     /// <summary>
-    /// Odd indexes close the cutscene child numbered ttcc and hide the previous trigger; even
-    /// indexes show the count and open that child, so ttcc rises once per two steps.
+    /// Odd indexes close the cutscene child numbered pairsDone and hide the previous trigger; even
+    /// indexes show the count and open that child, so pairsDone rises once per two steps.
     /// </summary>
     void tryToCloseCutscenes()
     {
@@ -67,19 +67,19 @@ public class levelTransFlyTaxi : MonoBehaviour
         {
             // Checks childCount first so levels with fewer cutscene children than steps skip the
             // cutscene silently.
-            if(transform.GetChild(2).childCount > ttcc)
-                transform.GetChild(2).GetChild(ttcc).gameObject.SetActive(false);
+            if(transform.GetChild(2).childCount > pairsDone)
+                transform.GetChild(2).GetChild(pairsDone).gameObject.SetActive(false);
 
             etc_triggerActive(index - 1, false);
-            ttcc++;
+            pairsDone++;
         }
         else
         {
-            taxi_game_flow.instance.setPC(ttcc);
+            taxi_game_flow.instance.setPC(pairsDone);
             etc_triggerActive(index, true);
 
-            if (transform.GetChild(2).childCount > ttcc)
-                transform.GetChild(2).GetChild(ttcc).gameObject.SetActive(true);
+            if (transform.GetChild(2).childCount > pairsDone)
+                transform.GetChild(2).GetChild(pairsDone).gameObject.SetActive(true);
         }
     }
 
@@ -249,24 +249,24 @@ public class levelTransFlyTaxi : MonoBehaviour
 
     void initTask()
     {
-        flowSh figha = transitions[index];
+        flowSh task = transitions[index];
         if (transitions[index].tType == taskType.trigger)
         {
-            bool overried = false;
+            bool overridden = false;
             // Places the walking trigger at the car's "doorPS" child when present, and that takes
             // priority over trigger_go.
-            if (figha.ogetCarTrigger)
+            if (task.ogetCarTrigger)
             {
-                Transform ttrans = taxi_game_flow.instance.getVehicle(figha.oCarTriggerNumber);
-                if (ttrans && ttrans.Find("doorPS"))
+                Transform car = taxi_game_flow.instance.getVehicle(task.oCarTriggerNumber);
+                if (car && car.Find("doorPS"))
                 {
                     trigPlayer.SetActive(true);
-                    trigPlayer.transform.position = ttrans.Find("doorPS").position;
-                    overried = true;
+                    trigPlayer.transform.position = car.Find("doorPS").position;
+                    overridden = true;
                 }
             }
 
-            if (transitions[index].trigger_go && !overried)
+            if (transitions[index].trigger_go && !overridden)
             {
                 if (transitions[index].plyState == gstate.player)
                 {
@@ -300,7 +300,7 @@ public class levelTransFlyTaxi : MonoBehaviour
             taxi_game_flow.instance.activeThisPlayer(-1);
             taxi_game_flow.instance.activeThisVehicle(transitions[index].playerIndex);
 
-            if (figha.disablePreviousPlayer)
+            if (task.disablePreviousPlayer)
                 taxi_game_flow.instance.disableAllPlayers();
         }
 

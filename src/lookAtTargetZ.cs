@@ -7,7 +7,7 @@ public class lookAtTargetZ : MonoBehaviour {
     public t type;
     public float speed;
     public Transform target;
-    private Transform xcv;
+    private Transform lookHelper;
 	// Use this for initialization
 	void Start ()
     {
@@ -19,9 +19,9 @@ public class lookAtTargetZ : MonoBehaviour {
         {
             // The helper child sits at this object's origin. Its look rotation becomes the target
             // that this object blends toward.
-            xcv = new GameObject().transform;
-            xcv.parent = transform;
-            xcv.localPosition = Vector3.zero;
+            lookHelper = new GameObject().transform;
+            lookHelper.parent = transform;
+            lookHelper.localPosition = Vector3.zero;
         }
 	}
 	
@@ -35,10 +35,10 @@ public class lookAtTargetZ : MonoBehaviour {
         }
         if (type == t.t1)
         {
-            xcv.LookAt(target.position);
+            lookHelper.LookAt(target.position);
             // Each physics step closes 0.01*speed of the remaining angle. Speed 10 closes 10% per
             // step, and speed 100 or more snaps.
-            transform.rotation = Quaternion.Lerp(transform.rotation,xcv.rotation,0.01f*speed);
+            transform.rotation = Quaternion.Lerp(transform.rotation,lookHelper.rotation,0.01f*speed);
 
 
         }

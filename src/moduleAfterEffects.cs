@@ -104,8 +104,8 @@ public class moduleAfterEffects : MonoBehaviour
     {
         string Str = string.Empty;
         // Levels count from 1 and children from 0, so level 3 reads child 2.
-        int sceneDdpos = playerPrefz.getCurrentLevel(1) - 1;
-        if (parentSimpleDialouges.GetChild(sceneDdpos))
+        int levelIndex = playerPrefz.getCurrentLevel(1) - 1;
+        if (parentSimpleDialouges.GetChild(levelIndex))
         {
         }
         

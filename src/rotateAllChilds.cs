@@ -14,13 +14,13 @@ public float speed;
     }
 
     public Vector3 axis = Vector3.up;
-int flg;
+int frame;
     // Update is called once per frame
     void Update()
     {
-        flg++;
+        frame++;
         // Rotates on every other frame, so the turning rate depends on the frame rate.
-        if(flg%2 == 0)
+        if(frame%2 == 0)
         for(int j = 0; j < transform.childCount; j++)
         {
             transform.GetChild(j).Rotate(Vector3.zero + axis * speed);

@@ -114,8 +114,8 @@ public class shop_script : MonoBehaviour {
 
     public void buyButtonYes() {
         // Cash is deducted before the unlock branch runs.
-        bool decuted = playerPrefz.deductCash(pricesWeapons[currentItem]);
-        if (decuted) {
+        bool deducted = playerPrefz.deductCash(pricesWeapons[currentItem]);
+        if (deducted) {
             if (itemsTypes == 1) {
                 playerPrefz.unlockThisGun(currentItem);
                 // SELECT_THIS also calls visi, so the buttons end up in the owned state.

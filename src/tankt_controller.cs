@@ -7,7 +7,7 @@ public class tankt_controller : MonoBehaviour {
     public string moveHx;
 
     public Image bar;
-    bool canHurt;
+    bool hurtCooldown;
     [HideInInspector]public bool isDead;
     public float offset_pos = 1f;
     public float offset = 1f;
@@ -26,15 +26,15 @@ public class tankt_controller : MonoBehaviour {
      }
    
     /// <summary>
-    /// After a hit the tank ignores damage for 1 s (canHurt doubles as the cooldown flag). A dead
-    /// tank takes no damage.
+    /// After a hit the tank ignores damage for 1 s, while hurtCooldown is set. A dead tank takes no
+    /// damage.
     /// </summary>
     public void u_hurt_me(float damage)
     {
          
-         if(!canHurt && !isDead)
+         if(!hurtCooldown && !isDead)
          {
-         canHurt = true;
+         hurtCooldown = true;
          health = health - (rate * damage);
          
          // Anything at or below 0.1 counts as death, so tiny remainders do not leave the tank
@@ -57,7 +57,7 @@ public class tankt_controller : MonoBehaviour {
     {
         // Also clears any pending cooldown, so the revived tank can be hurt right away, apart from
         // the collider being disabled.
-        canHurt = false;
+        hurtCooldown = false;
         isDead = false;
     }
 
@@ -75,7 +75,7 @@ public class tankt_controller : MonoBehaviour {
     }
     void unhurt()
     {
-        canHurt = false;
+        hurtCooldown = false;
     }
     void FixedUpdate () 
     {

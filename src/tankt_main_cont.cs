@@ -25,7 +25,7 @@ public class tankt_main_cont : MonoBehaviour
 
     public GameObject camera_;
 
-    bool nMod;
+    bool nitroMode;
     public bool haveNitro = true;
 
     int mode = 1;
@@ -100,7 +100,7 @@ public class tankt_main_cont : MonoBehaviour
     }
     public void nitroOn()
     {
-        nMod = true;
+        nitroMode = true;
         haveNitro = false;
         saveSpeeds();
 
@@ -131,7 +131,7 @@ public class tankt_main_cont : MonoBehaviour
         turbo = true;
         nitroParts1.SetActive(turbo);
 
-        nMod = true;
+        nitroMode = true;
         haveNitro = false;
         saveSpeeds();
 
@@ -162,7 +162,7 @@ public class tankt_main_cont : MonoBehaviour
      if(haveNitro)
      c_ui.recoverNitroButton();
 
-     nMod = false;
+     nitroMode = false;
     }
 
     public void collisionTank(float damg)
@@ -193,7 +193,7 @@ public class tankt_main_cont : MonoBehaviour
       {
           //nitro
           haveNitro = true;
-          if(!nMod)
+          if(!nitroMode)
           c_ui.recoverNitroButton();
       }
     }
@@ -245,7 +245,7 @@ public class tankt_main_cont : MonoBehaviour
     {
      // A running nitro or turbo is cut first, so neither can reset timeScale and speeds after the
      // crash; the speed rise stopped with it starts again.
-     if(nMod)
+     if(nitroMode)
      {
      StopAllCoroutines();
      turbo = false;

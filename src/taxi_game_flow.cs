@@ -78,13 +78,13 @@ public class taxi_game_flow : MonoBehaviour {
 
     void camss_check()
     {
-        int get = playerPrefz.getCurrentLevel(1);
+        int level = playerPrefz.getCurrentLevel(1);
 
-        if (get == 1) { camm.renderingPath = RenderingPath.DeferredShading; }
-        if (get == 2) { camm.renderingPath = RenderingPath.DeferredLighting; }
-        if (get == 3) { camm.renderingPath = RenderingPath.Forward; }
-        if (get == 4) { camm.renderingPath = RenderingPath.UsePlayerSettings; }
-        if (get == 5) { camm.renderingPath = RenderingPath.VertexLit; }
+        if (level == 1) { camm.renderingPath = RenderingPath.DeferredShading; }
+        if (level == 2) { camm.renderingPath = RenderingPath.DeferredLighting; }
+        if (level == 3) { camm.renderingPath = RenderingPath.Forward; }
+        if (level == 4) { camm.renderingPath = RenderingPath.UsePlayerSettings; }
+        if (level == 5) { camm.renderingPath = RenderingPath.VertexLit; }
     }
 	void Start () {
 
@@ -276,14 +276,14 @@ public class taxi_game_flow : MonoBehaviour {
     /// <summary>
     /// Stores the total so the one-argument overload can redraw "count/total", e.g. "2/3".
     /// </summary>
-    int svPC;
+    int patientTotal;
     public void setPC(int a, int b)
     {
-        svPC = b;
-        patientCountText.text = a + "/" + svPC;
+        patientTotal = b;
+        patientCountText.text = a + "/" + patientTotal;
     }
     public void setPC(int a)
     {
-        patientCountText.text = a + "/" + svPC;
+        patientCountText.text = a + "/" + patientTotal;
     }
 }

@@ -16,22 +16,22 @@ public class traverseALL : MonoBehaviour
         // GetComponentsInChildren also returns this object itself.
         if (whatDoYouWantToDo == types_.def)
         {
-            Collider[] zzz = gameObject.transform.GetComponentsInChildren<Collider>();
-            for (int l = 0; l < zzz.Length; l++)
+            Collider[] colliders = gameObject.transform.GetComponentsInChildren<Collider>();
+            for (int l = 0; l < colliders.Length; l++)
             {
-                zzz[l].isTrigger = true;
+                colliders[l].isTrigger = true;
 
 
                 //delete joints + rgb
-                if (zzz[l].gameObject.GetComponent<Joint>())
+                if (colliders[l].gameObject.GetComponent<Joint>())
                 {
                     // The joint is removed at once, before its Rigidbody, because a joint depends
                     // on one.
-                    DestroyImmediate(zzz[l].gameObject.GetComponent<Joint>());
+                    DestroyImmediate(colliders[l].gameObject.GetComponent<Joint>());
                 }
-                if (zzz[l].gameObject.GetComponent<Rigidbody>())
+                if (colliders[l].gameObject.GetComponent<Rigidbody>())
                 {
-                    Destroy(zzz[l].gameObject.GetComponent<Rigidbody>());
+                    Destroy(colliders[l].gameObject.GetComponent<Rigidbody>());
                 }
             }
         }
