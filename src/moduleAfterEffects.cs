@@ -109,7 +109,7 @@ public class moduleAfterEffects : MonoBehaviour
         {
         }
         
-        return (Str);
+        return Str;
     }
     void HideBar()
     {

@@ -23,7 +23,7 @@ int frame;
         if(frame%2 == 0)
         for(int j = 0; j < transform.childCount; j++)
         {
-            transform.GetChild(j).Rotate(Vector3.zero + axis * speed);
+            transform.GetChild(j).Rotate(axis * speed);
         }
     }
 }

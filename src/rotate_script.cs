@@ -11,7 +11,7 @@ public class rotate_script : MonoBehaviour {
     }
 
     void Update() {
-        transform.Rotate(Vector3.zero + Vector3.up * speed);
+        transform.Rotate(Vector3.up * speed);
     }
 
     void changeR() {

@@ -39,7 +39,7 @@ public class soundManager : MonoBehaviour
     public int getIndex(AudioClip[] arr)
     {
 
-        return (Random.Range(0, arr.Length));
+        return Random.Range(0, arr.Length);
     }
 
 

@@ -85,6 +85,6 @@ public class tankt_env_move : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        transform.Translate(vect * ((forward*speed* Time.deltaTime)));
+        transform.Translate(vect * (forward*speed* Time.deltaTime));
 	}
 }

@@ -266,7 +266,7 @@ public class tankt_main_cont : MonoBehaviour
 
             // A 1.2 s delay lets the explosion play. The game is then slowed to almost a stop
             // behind the fail screen.
-            Invoke("over",2*0.6f);
+            Invoke("over",1.2f);
     }
     void over()
      {

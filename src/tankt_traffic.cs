@@ -38,7 +38,7 @@ public class tankt_traffic : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        transform.Translate(vect * ((forward * speed * Time.deltaTime)));
+        transform.Translate(vect * (forward * speed * Time.deltaTime));
     }
 
     public void destructedVehicle(Transform other)
