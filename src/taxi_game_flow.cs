@@ -230,8 +230,7 @@ public class taxi_game_flow : MonoBehaviour {
         if (i >= 0 && i < players_.childCount)
         {
             players_.GetChild(i).position = pos.position + Vector3.up;
-            Vector3 offsetRot = pos.eulerAngles;
-            players_.GetChild(i).eulerAngles = new Vector3(0, offsetRot.y, 0);
+            players_.GetChild(i).eulerAngles = new Vector3(0, pos.eulerAngles.y, 0);
         }
     }
     /// <summary>
@@ -242,8 +241,7 @@ public class taxi_game_flow : MonoBehaviour {
         if (i >= 0 && i < vehicles_.childCount)
         {
             vehicles_.GetChild(i).position = pos.position + Vector3.up * 2;
-            Vector3 offsetRot = pos.eulerAngles;
-            vehicles_.GetChild(i).eulerAngles = new Vector3(0, offsetRot.y, 0);
+            vehicles_.GetChild(i).eulerAngles = new Vector3(0, pos.eulerAngles.y, 0);
             vehicles_.GetChild(i).gameObject.SetActive(active);
         }
     }
