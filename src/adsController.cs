@@ -13,7 +13,7 @@ public class adsController : MonoBehaviour {
         if (instance == null) {
             instance = this;
             // With next set, the first instance loads the main menu after one second.
-            if (next) { Invoke("next1", 1); }
+            if (next) { Invoke("loadMainMenu", 1); }
         } else if (instance != this) {
             Destroy(gameObject);
         }
@@ -24,5 +24,5 @@ public class adsController : MonoBehaviour {
 
     public void newGameActive(bool v) { newGameCanvas.SetActive(v); }
 
-    void next1() { Application.LoadLevel(statics_.scene_number_mainMenu); }
+    void loadMainMenu() { Application.LoadLevel(statics_.scene_number_mainMenu); }
 }

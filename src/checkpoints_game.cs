@@ -175,13 +175,13 @@ public class checkpoints_game : MonoBehaviour {
         controller_kit_rcc.instance.carActive(false);
 
         if (state == 1)
-            StartCoroutine(nextI());
+            StartCoroutine(nextPickup());
         else
             StartCoroutine(nextDrop());
     }
 
 
-    IEnumerator nextI()
+    IEnumerator nextPickup()
     {
         score++;
         // Every 30th pickup shows every bin again and clears its used flag.

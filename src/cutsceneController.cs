@@ -11,7 +11,7 @@ public class cutsceneController : MonoBehaviour
     int index = 0;
     public Transform levelsObjects;
     int clevel;
-    Transform tempTrans;
+    Transform currentCutscene;
     void Awake(){
     	// Levels are 1-based, while the child index clevel - 1 is 0-based. Each level child holds
     	// one child per cutscene.
@@ -41,11 +41,11 @@ public class cutsceneController : MonoBehaviour
     	try{
   
     	if(index < levelsObjects.GetChild(clevel-1).childCount){
-			tempTrans =  levelsObjects.GetChild(clevel-1).GetChild(index);
-    	    tempTrans.gameObject.SetActive(true);
+			currentCutscene =  levelsObjects.GetChild(clevel-1).GetChild(index);
+    	    currentCutscene.gameObject.SetActive(true);
 			// A cutscene's child 0 supplies the camera pose.
-			cam.transform.position = tempTrans.GetChild(0).position;
-    		cam.transform.rotation = tempTrans.GetChild(0).rotation;	
+			cam.transform.position = currentCutscene.GetChild(0).position;
+    		cam.transform.rotation = currentCutscene.GetChild(0).rotation;	
     	}
 		}catch{
 			
@@ -63,7 +63,7 @@ public class cutsceneController : MonoBehaviour
 		timeController.instance.resume();
 		cam.SetActive(false);
 		
-		tempTrans.gameObject.SetActive(false);
+		currentCutscene.gameObject.SetActive(false);
 		// The index advances after the callback, so code inside the callback still sees the
 		// cutscene that just played.
 		cb();

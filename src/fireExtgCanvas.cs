@@ -33,7 +33,7 @@ public class fireExtgCanvas : MonoBehaviour
     /// Guards sprayOn and sprayOff so the effects, sound and hint writes run only when the state
     /// changes, not on every frame.
     /// </summary>
-    private bool[] sprBool = new bool[2];
+    private bool[] spraying = new bool[2];
 
     private bool[] emptiedTank = new bool[2];
     private bool[] sprayPressed = new bool[2];
@@ -223,9 +223,9 @@ public class fireExtgCanvas : MonoBehaviour
 
     public void sprayOn(int i)
     {
-        if (!sprBool[i])
+        if (!spraying[i])
         {
-            sprBool[i] = true;
+            spraying[i] = true;
             sprayGParts[i].SetActive(true);
             fBar_IncBool = true;
             soundSpl.Play();
@@ -237,12 +237,12 @@ public class fireExtgCanvas : MonoBehaviour
     }
     public void sprayOff(int i)
     {
-        if (sprBool[i])
+        if (spraying[i])
         {
-            sprBool[i] = false;
+            spraying[i] = false;
             sprayGParts[i].SetActive(false);
             // The bar and the sound go on while the other tank still sprays.
-            fBar_IncBool = sprBool[0] || sprBool[1];
+            fBar_IncBool = spraying[0] || spraying[1];
             if (!fBar_IncBool)
                 soundSpl.Stop();
         }

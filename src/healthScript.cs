@@ -30,7 +30,7 @@ public class healthScript : MonoBehaviour {
 
     public bikeCustomize bc;
 
-    private float timex = 0.0f;
+    private float cooldownTime = 0.0f;
 
     void Start()
     {
@@ -128,11 +128,11 @@ public class healthScript : MonoBehaviour {
     {
         if (cantDamage)
         {
-            timex += Time.deltaTime;
-            if (timex > 1.0f)
+            cooldownTime += Time.deltaTime;
+            if (cooldownTime > 1.0f)
             {
                 cantDamage = false;
-                timex = 0;
+                cooldownTime = 0;
             }
         }
     }

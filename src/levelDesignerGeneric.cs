@@ -52,7 +52,7 @@ public class levelDesignerGeneric : MonoBehaviour {
             playerPrefz.setCurrentLevel(1, zTestingOpt_i);
         }
     }
-    void additional1()
+    void setGoalUI()
     {
         // The goal totals are cached here so that the one-argument setPC and setDiamond can show
         // "got/goal".
@@ -92,7 +92,7 @@ public class levelDesignerGeneric : MonoBehaviour {
                 timeController.instance.startTimerLevel(levelData[levelNo - 1].time + increaseExtraTime);
             }
 
-            additional1();
+            setGoalUI();
         }
         else
         {

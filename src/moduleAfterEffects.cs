@@ -15,7 +15,7 @@ public class moduleAfterEffects : MonoBehaviour
     GameObject tempP = null;
     public GameObject bar;
     public Text barUI;
-    bool xOnce = false;
+    bool dialShown = false;
     int dIndex = 0;
     public Transform parentSimpleDialouges;
      void Awake()
@@ -75,7 +75,7 @@ public class moduleAfterEffects : MonoBehaviour
      
     public void showDial(int delaySec)
     {
-        xOnce = true;
+        dialShown = true;
         extra();
         StartCoroutine(showDial2(delaySec));
     }
@@ -118,7 +118,7 @@ public class moduleAfterEffects : MonoBehaviour
     public void hideFB(bool v)
     {
         // Has an effect only once showDial has run at least once.
-        if (xOnce)
+        if (dialShown)
         {
             bar.SetActive(v);
         }

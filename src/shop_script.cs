@@ -48,7 +48,7 @@ public class shop_script : MonoBehaviour {
         // The saved sword index must be below listWeapons.childCount, or nothing shows.
         currentItem = playerPrefz.getCurrentSword();
         refreshCash();
-        visi(currentItem);
+        showItem(currentItem);
 
         buttonGallonRefresh();
     }
@@ -68,16 +68,16 @@ public class shop_script : MonoBehaviour {
         currentItem--;
         // Browsing wraps around both ends.
         if (currentItem < 0) { currentItem = listWeapons.childCount - 1; }
-        visi(currentItem);
+        showItem(currentItem);
     }
 
     public void right() {
         currentItem++;
         if (currentItem >= listWeapons.childCount) { currentItem = 0; }
-        visi(currentItem);
+        showItem(currentItem);
     }
 
-    void visi(int x) {
+    void showItem(int x) {
         for (int a = 0; a < listWeapons.childCount; a++) {
             if (a == x) { listWeapons.GetChild(a).gameObject.SetActive(true); } else { listWeapons.GetChild(a).gameObject.SetActive(false); }
         }
@@ -118,12 +118,12 @@ public class shop_script : MonoBehaviour {
         if (deducted) {
             if (itemsTypes == 1) {
                 playerPrefz.unlockThisGun(currentItem);
-                // SELECT_THIS also calls visi, so the buttons end up in the owned state.
-                buyPanel.SetActive(false); SELECT_THIS(); visi(currentItem); refreshCash();
+                // SELECT_THIS also calls showItem, so the buttons end up in the owned state.
+                buyPanel.SetActive(false); SELECT_THIS(); showItem(currentItem); refreshCash();
                 GVAnalyticsManager.instance.LogEvent(GVAnalyticsManager.GVAnalyticsEvent.VehiclePurchased, currentItem + 1);
             } if (itemsTypes == 2) {
                 playerPrefz.unlockThisITEM(currentItem);
-                buyPanel.SetActive(false); buttonGallonRefresh(); visi(currentItem); refreshCash();
+                buyPanel.SetActive(false); buttonGallonRefresh(); showItem(currentItem); refreshCash();
                 GVAnalyticsManager.instance.LogEvent(GVAnalyticsManager.GVAnalyticsEvent.ItemPurchased, currentItem + 1);
             }
         } else {
@@ -139,7 +139,7 @@ public class shop_script : MonoBehaviour {
         GVAnalyticsManager.instance.LogEvent(GVAnalyticsManager.GVAnalyticsEvent.VehicleSelect, currentItem + 1);
 
         playerPrefz.setCurrentGun(currentItem);
-        visi(currentItem);
+        showItem(currentItem);
     }
 
     void Update() {

@@ -103,11 +103,11 @@ public class vehicleSwitchGame : MonoBehaviour {
         
         // The rigidbody is made non-kinematic after 1 s so physics takes over only once the car
         // has been placed.
-        Invoke("one1", 1f);
+        Invoke("releaseVehicle", 1f);
 
         controller_kit_rcc.instance.changeVehicle(vehicles_[1]);
     }
-    void one1()
+    void releaseVehicle()
     {
         vehicles_[1].GetComponent<Rigidbody>().isKinematic = false;
     }
