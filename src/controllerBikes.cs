@@ -36,7 +36,7 @@ public class controllerBikes : MonoBehaviour
         instance = this;
     }
 
-    bool startB = false;
+    bool started = false;
 
     // Use this for initialization
     public void Start()
@@ -49,7 +49,7 @@ public class controllerBikes : MonoBehaviour
 
 
         setLevel();
-        startB = true;
+        started = true;
     }
 
     /// <summary>
@@ -110,8 +110,8 @@ public class controllerBikes : MonoBehaviour
 
     void Update()
     {
-        // startB is set once Start has set the bikes up.
-        if (startB)
+        // started is set once Start has set the bikes up.
+        if (started)
         {
             dist = 10000;
 

@@ -28,7 +28,7 @@ public class levelTransFlyTaxi : MonoBehaviour
     GameObject trigPlayer;
     int pairsDone;
 
-    int tempSubpointsIndex;
+    int subPointIndex;
     public bool use_subPoints;
 
 
@@ -165,10 +165,10 @@ public class levelTransFlyTaxi : MonoBehaviour
             {
                 triggerAccepted();
             }
-            else if(tempSubpointsIndex < trans.childCount)
+            else if(subPointIndex < trans.childCount)
             {
-                setTriggerPositionA(trans.GetChild(tempSubpointsIndex));
-                tempSubpointsIndex++;
+                setTriggerPositionA(trans.GetChild(subPointIndex));
+                subPointIndex++;
             }
             else
             {
@@ -202,7 +202,7 @@ public class levelTransFlyTaxi : MonoBehaviour
     /// </summary>
     void triggerAccepted()
     {
-        tempSubpointsIndex = 0;
+        subPointIndex = 0;
 
         trigVehicle.SetActive(false);
         trigPlayer.SetActive(false);

@@ -2,35 +2,35 @@ using UnityEngine;
 
 public class scaleEffect : MonoBehaviour {
 
-    Vector3 sclV;
+    Vector3 targetScale;
     public Vector3 origScale;
     public float time = 0.37f, scl = 1.1f;
-    bool play, pauseB;
+    bool play, paused;
 
     void Start() {
         origScale = gameObject.transform.localScale;
         // Target is 1/11 larger than the start scale, e.g. 1 becomes about 1.0909.
-        sclV = origScale + (origScale / 11);
+        targetScale = origScale + (origScale / 11);
 
         // pingPong loops forever between the start scale and the target.
-        iTween.ScaleTo(gameObject, iTween.Hash("x", sclV.x, "y", sclV.y, "z", sclV.z, "time", time,
+        iTween.ScaleTo(gameObject, iTween.Hash("x", targetScale.x, "y", targetScale.y, "z", targetScale.z, "time", time,
                                                                  "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.pingPong));
-        pauseB = false;
+        paused = false;
         play = true;
     }
 
     public void pause() {
         // play guards against calls made before Start has created the tween.
-        if (!pauseB && play) {
+        if (!paused && play) {
             iTween.Pause(gameObject);
-            pauseB = true;
+            paused = true;
         }
     }
 
     public void resume() {
-        if (pauseB && play) {
+        if (paused && play) {
             iTween.Resume(gameObject);
-            pauseB = false;
+            paused = false;
         }
     }
 
@@ -39,9 +39,9 @@ public class scaleEffect : MonoBehaviour {
     /// it paused.
     /// </summary>
     public void pauseStop() {
-        if (play && !pauseB) {
+        if (play && !paused) {
             iTween.Pause(this.gameObject);
-            pauseB = true;
+            paused = true;
             gameObject.transform.localScale = origScale;
         }
     }
