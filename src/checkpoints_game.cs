@@ -257,9 +257,7 @@ public class checkpoints_game : MonoBehaviour {
         scoreText.text = score.ToString();
 
         // The integer Random.Range excludes maxValue, so addCash(50) gives 20 to 49.
-        int cashToAdd = Random.Range(20, maxValue);
-        cashToAdd += playerPrefz.getCash();
-        playerPrefz.setCash(cashToAdd);
+        playerPrefz.addCash(Random.Range(20, maxValue));
         cashText.text = playerPrefz.getCash().ToString() + "$";
     }
 

@@ -166,7 +166,7 @@ public class shop_script : MonoBehaviour {
     }
 
     public void giveReward() {
-        playerPrefz.setCash(playerPrefz.getCash() + 100);
+        playerPrefz.addCash(100);
         refreshCash();
     }
 
