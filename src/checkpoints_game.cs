@@ -109,10 +109,14 @@ public class checkpoints_game : MonoBehaviour {
 
 
     /// <summary>
-    /// Retries at random until an unused bin turns up, so it never returns once every bin is used.
+    /// Retries at random until an unused bin turns up; once every bin is used their used flags are
+    /// cleared first, so a bin is always found.
     /// </summary>
     Transform getRandomDustbin()
     {
+        if (System.Array.TrueForAll(allBins, b => b.used))
+            for (int i = 0; i < allBins.Length; i++)
+                allBins[i].used = false;
 
         // The chosen bin is kept by its index, so its used flag is set on the array element.
         int index = Random.Range(0, allBins.Length);

@@ -130,9 +130,9 @@ public class MiniGameTests
     {
         for (int run = 0; run < 4; run++)
         {
-            Bins(1); Play(0.4f); GameObject[] seen = new GameObject[3];
-            for (int i = 0; i < 3; i++) { seen[i] = bins.Single(b => b.activeSelf); if (i < 2) { Enter(cp1); Run(4.1f); } }
-            Equal(3, seen.Distinct().Count());
+            Bins(1); Play(0.4f); GameObject[] seen = new GameObject[4];
+            for (int i = 0; i < 4; i++) { seen[i] = bins.Single(b => b.activeSelf); if (i < 3) { Enter(cp1); Run(4.1f); } }
+            Equal(3, seen.Take(3).Distinct().Count());
         }
     }
 
